@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace UnrealTPS
+{
+    public abstract class InputController : Utility.Singleton<InputController>
+    {
+        public abstract float GetAxis(string axisName);
+        public abstract float GetAxisRaw(string axisName);
+        public abstract bool GetButtonDown(string butoonName);
+        public abstract bool GetButton(string buttonName);
+        public abstract bool GetButtonUp(string buttonName);
+
+        protected virtual void Start()
+        {
+            // The coroutine is started by name, so the compiler does not check that CursorProcess
+            // exists. Keep this string in step with the method.
+            StartCoroutine("CursorProcess");
+        }
+    }
+}
