@@ -438,7 +438,7 @@ public static class InputPTW
         Alt = AltDown || GetKey(KeyCode.LeftAlt) || GetKey(KeyCode.RightAlt);
         // Alt is forwarded every frame to the VR rig, so sub-asset selection follows the Alt key
         // directly.
-        HurricaneVR.Framework.ControllerInput.XRRigPTW.SeleccionandoSubAssets = Alt;
+        XRRigPTW.SeleccionandoSubAssets = Alt;
         AltUp = GetKeyUp(KeyCode.LeftAlt) || GetKeyUp(KeyCode.RightAlt);
 
         ShiftDown = GetKeyDown(KeyCode.LeftShift) || GetKeyDown(KeyCode.RightShift);

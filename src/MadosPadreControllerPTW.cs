@@ -1,10 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Has no behaviour of its own.
+/// The controllers' parent; it registers itself as MandosVRController.MandosPadre on Awake.
 /// </summary>
 public class MadosPadreControllerPTW : MonoBehaviour
 {
+    void Awake()
+    {
+        MandosVRController.MandosPadre = gameObject;
+    }
+
     void Start()
     {
 

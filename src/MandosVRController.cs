@@ -130,6 +130,7 @@ public class MandosVRController : MonoBehaviour
     {
         // Input is processed after InputPTW updates its values, not in this object's own Update.
         InputPTW.AfterValuesUpdate += InputPTW_AfterValuesUpdate;
+        VRHurricanePTW.VRActivaChange += Activa => VRActiva = Activa;
     }
 
     private void InputPTW_AfterValuesUpdate(bool ModoJuego)

@@ -87,6 +87,7 @@ public class XRRigPTW : MonoBehaviour
         HVRTeleporter.BeforeTeleport.AddListener(BeforeTeleport);
         HVRTeleporter.AfterTeleport.AddListener(AfterTeleport);
         HVRTeleporter.AfterTeleport.AddListener(PlayerController.AfterTeleport);
+        VRHurricanePTW.VRActivaChange += Activa => VRPTWActiva = Activa;
     }
 
     public void Init(bool ManosOperativas, bool MandosOpertativos, bool ManosVisibles, bool MandosVisibles, HVRPlayerControllerType HVRPlayerControllerType,
@@ -200,6 +201,7 @@ public class XRRigPTW : MonoBehaviour
 
     public void BeforeTeleport(Vector3 Position)
     {
+        BeforeTelepor();
     }
 
     /// <summary>

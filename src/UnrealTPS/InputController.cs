@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 namespace UnrealTPS
@@ -15,6 +16,22 @@ namespace UnrealTPS
             // The coroutine is started by name, so the compiler does not check that CursorProcess
             // exists. Keep this string in step with the method.
             StartCoroutine("CursorProcess");
+        }
+
+        /// <summary>
+        /// Locks and hides the cursor when play starts; then Escape switches it, each frame.
+        /// </summary>
+        IEnumerator CursorProcess()
+        {
+            InputPTW.CursorDesactivar();
+            while (true)
+            {
+                yield return null;
+                if (InputPTW.escapeDown)
+                {
+                    InputPTW.CursorSwich();
+                }
+            }
         }
     }
 }

@@ -1,0 +1,10 @@
+public enum TipoManoMando
+{
+    Izquierda,
+    Derecha,
+}
+
+public enum TipoCanvarMandoBoton
+{
+    Grip,
+}
