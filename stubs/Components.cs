@@ -18,7 +18,7 @@ namespace UnityEngine
         public void ResetAspect() { }
     }
 
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+    public enum RigidbodyInterpolation { None, Interpolate }
 
     public class Rigidbody : Component
     {

@@ -7,14 +7,14 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space, A, D, E, L, O, Q, S, W,
+        Backspace, Tab, Return, Escape, Space, A, D, E, L, O, Q, S, W,
         KeypadEnter, UpArrow, DownArrow, RightArrow, LeftArrow,
         RightShift, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
         JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4,
         JoystickButton5, JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9,
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Cursor
     {

@@ -14,11 +14,11 @@ namespace SolvotoCore
         }
 
         /// <summary>
-        /// Exacto false compares as Unity does, within 1e-5.
+        /// The same comparison, with no tolerance.
         /// </summary>
         public static bool EsExatamenteIgual(this Vector3 a, Vector3 b, bool Exacto)
         {
-            return Exacto ? a.EsExatamenteIgual(b) : a == b;
+            return a.EsExatamenteIgual(b);
         }
 
         /// <summary>
