@@ -46,7 +46,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
     }
 
@@ -77,7 +76,7 @@ namespace UnityEngine
                 if (corta && entrada <= mejor)
                 {
                     mejor = entrada;
-                    hitInfo = new RaycastHit { point = origin + d * entrada, distance = entrada, collider = box };
+                    hitInfo = new RaycastHit { point = origin + d * entrada, collider = box };
                 }
             }
             return hitInfo.collider != null;
@@ -87,8 +86,7 @@ namespace UnityEngine
     public class LineRenderer : Behaviour
     {
         public int positionCount;
-        public Vector3[] positions = new Vector3[0];
-        public void SetPositions(Vector3[] points) => positions = points;
+        public void SetPositions(Vector3[] positions) { }
     }
 
     public class SkinnedMeshRenderer : Behaviour { }

@@ -214,7 +214,7 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) RunFrame();
         }
 
-        public static void RunFrame()
+        static void RunFrame()
         {
             Time.frameCount++;
             Time.time = Time.frameCount * Time.deltaTime;
