@@ -44,8 +44,9 @@ namespace HurricaneVR.Framework.ControllerInput
         /// <summary>Host side: a button's value, active from 0.5 up.</summary>
         public static void SetButton(HVRHandSide side, HVRButtons button, float value)
         {
-            bool antes = GetButtonState(side, button).Active;
-            botones[(side, button)] = (value, antes != value >= 0.5f ? Time.frameCount + 1 : botones.GetValueOrDefault((side, button)).frame);
+            var frame = botones.GetValueOrDefault((side, button)).frame;
+            if (GetButtonState(side, button).Active != value >= 0.5f) frame = Time.frameCount + 1;
+            botones[(side, button)] = (value, frame);
         }
 
         public static void SetStick(HVRHandSide side, Vector2 axis) => sticks[side] = axis;
