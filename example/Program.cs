@@ -60,6 +60,7 @@ public class EscenaPTW
         InputTracking.SetLocalPose(XRNode.RightHand, new Vector3(0.2f, 1.2f, 0.3f), Quaternion.identity);
 
         var raices = new[] { Raiz("EventSystem"), Raiz("Input"), Raiz("Player"), Raiz("VRHurricane"), Raiz("Suelo"), Raiz("Caja"), Raiz("Inicio") };
+        e.Inicio = raices[6].AddComponent<InicioPTW>();
         raices[0].AddComponent<EventSystem>();
         raices[1].AddComponent<StandaloneController>();
         e.Player = raices[2].transform;
@@ -158,7 +159,6 @@ public class EscenaPTW
         e.Caja.size = new Vector3(1, 2, 2);
         raices[5].AddComponent<VRTeleporterExclude>().ExcluirObjeto = true;
 
-        e.Inicio = raices[6].AddComponent<InicioPTW>();
         e.Inicio.VRHurricanePTW = e.VRHurricane;
         e.Inicio.TrackedPoseDriver = e.Cabeza;
         e.Inicio.MainCameraPadre = e.CameraRig;
@@ -194,7 +194,7 @@ public class EscenaPTW
             switch (w[0])
             {
                 case "key" when w.Length == 3: Input.SetKey(Enum.Parse<KeyCode>(w[1]), Pulsado(w[2])); return true;
-                case "axis" when w.Length == 3: Input.SetAxis(w[1], N(w[2])); return true;
+                case "axis" when w.Length >= 3: Input.SetAxis(string.Join(' ', w[1..^1]), N(w[^1])); return true;
                 case "button" when w.Length == 3: Input.SetButton(w[1], Pulsado(w[2])); return true;
                 case "mouse" when w.Length == 3: Input.SetMouseButton(int.Parse(w[1]), Pulsado(w[2])); return true;
                 case "wheel" when w.Length == 2: Input.mouseScrollDelta = new Vector2(0, N(w[1])); return true;

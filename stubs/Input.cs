@@ -1,5 +1,5 @@
 // Stand-in for Unity's Input, KeyCode and Cursor. The host sets keys, named axes and buttons, mouse
-// buttons, the wheel and touches; Down and Up hold only in the frame after the change.
+// buttons, the wheel and touches; Down and Up, and the wheel, hold only in the frame after the change.
 using System;
 using System.Collections.Generic;
 
@@ -26,8 +26,13 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, (bool pulsado, int frame)> botones = new();
         static readonly Dictionary<string, float> ejes = new();
+        static (Vector2 delta, int frame) rueda;
 
-        public static Vector2 mouseScrollDelta { get; set; }
+        public static Vector2 mouseScrollDelta
+        {
+            get => rueda.frame == Time.frameCount ? rueda.delta : Vector2.zero;
+            set => rueda = (value, Time.frameCount + 1);
+        }
         public static int touchCount { get; set; }
 
         /// <summary>Host side: releases everything.</summary>
