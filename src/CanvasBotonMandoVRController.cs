@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Button label shown on a controller, picked by hand and button type; each instance registers
-/// itself in the shared list on Awake.
+/// itself in the shared list on Awake and leaves it on destroy.
 /// </summary>
 public class CanvasBotonMandoVRController : MonoBehaviour
 {
@@ -30,6 +30,11 @@ public class CanvasBotonMandoVRController : MonoBehaviour
     void Awake()
     {
         HVRCameraRigPTW.CanvasBotones.Add(this);
+    }
+
+    void OnDestroy()
+    {
+        HVRCameraRigPTW.CanvasBotones.Remove(this);
     }
 
     internal void SetTexto(string texto, Color colorPanel)

@@ -179,6 +179,7 @@ public static class InputPTW
     public static bool Fire1_Down = false;
     public static bool Fire2 = false;
     public static bool Fire2_Down = false;
+    static bool Fire1Gatillo, Fire2Gatillo;
     public static bool Luces_Down = false;
     public static Vector2 MouseWheel = Vector2.zero;
     public static Vector2 MouseDelta = Vector2.zero;
@@ -327,8 +328,7 @@ public static class InputPTW
     #region getHorizontalVertical
     /// <summary>
     /// In Mouse mode the keyboard axes are halved and replace last frame's value. In XBoxOne mode
-    /// stick values are added to whatever the fields already hold, because nothing clears them in
-    /// that mode.
+    /// the stick values replace it.
     /// </summary>
     public static void GetHorizontalVertical()
     {
@@ -340,8 +340,8 @@ public static class InputPTW
 
         if (TipoMandoControl == TipoMandoControlenum.XBoxOne)
         {
-            Vertical += UInput.GetAxis("Xbox1_V");
-            Horizontal += UInput.GetAxis("Xbox1_H");
+            Vertical = UInput.GetAxis("Xbox1_V");
+            Horizontal = UInput.GetAxis("Xbox1_H");
         }
 
         // Rounding to 5 decimals keeps tiny axis noise from producing nonzero movement.
@@ -388,6 +388,7 @@ public static class InputPTW
                     EsInputFieldNumerico = f.contentType == TMP_InputField.ContentType.DecimalNumber ||
                       f.contentType == TMP_InputField.ContentType.IntegerNumber;
                 }
+                else EsInputFieldCurrentSelectedObject = false;
             }
         }
         else
@@ -541,10 +542,8 @@ public static class InputPTW
         brakeAxis = (Fire2) ? 1 : 0;
         HandBreak = (Jump);
 
-        // Q uses Input directly and skips the module and text-field filter; E goes through GetKey
-        // and is filtered.
-        GirozIzquierda = Input.GetKey(KeyCode.Q) || Input.GetKeyDown(KeyCode.Q);
-        GiroDerecha = GetKey(KeyCode.E) || Input.GetKeyDown(KeyCode.E);
+        GirozIzquierda = GetKey(KeyCode.Q) || GetKeyDown(KeyCode.Q);
+        GiroDerecha = GetKey(KeyCode.E) || GetKeyDown(KeyCode.E);
 
         if (TipoMandoControl == TipoMandoControlenum.XBoxOne)
         {
@@ -571,14 +570,16 @@ public static class InputPTW
             GirozIzquierda_RigthSeta = Mouse_X < -0.5 && (Mouse_Y < -0.5f ||Mouse_Y > 0.5f);
 
             // Trigger axes add on top of the 0 or 1 from the buttons, so the total can exceed 1.
-            // The 0.5 threshold then turns the analog trigger into a fire press. Fire1 equals
-            // Fire1_Down here, so holding the trigger keeps the Down flag true every frame.
+            // The 0.5 threshold then turns the analog trigger into a fire press; Down only on the
+            // frame it crosses.
             throttleAxis += UInput.GetAxis("Xbox1_Fire1");
             brakeAxis += UInput.GetAxis("Xbox1_Fire2");
-            Fire1_Down = Fire1_Down ||  throttleAxis>0.5f;
-            Fire1 = Fire1_Down;
-            Fire2_Down = Fire2_Down || brakeAxis > 0.5f;
-            Fire2 = Fire2_Down;
+            Fire1_Down = Fire1_Down || (throttleAxis > 0.5f && !Fire1Gatillo);
+            Fire1Gatillo = throttleAxis > 0.5f;
+            Fire1 = Fire1_Down || Fire1Gatillo;
+            Fire2_Down = Fire2_Down || (brakeAxis > 0.5f && !Fire2Gatillo);
+            Fire2Gatillo = brakeAxis > 0.5f;
+            Fire2 = Fire2_Down || Fire2Gatillo;
 
             Jump_Down = Jump_Down || A_Down;
             Jump_Up = Jump_Up || A_Up;
@@ -787,9 +788,9 @@ public static class InputPTW
         {
             if (B_Down)
             {
-                // B cycles through the slots. From none (255), 256 is over 6, so B never leaves
-                // none. Past Arma7 (6) it wraps to none and deactivates.
-                var t = (int)TipoArma + 1;
+                // B cycles through the slots. From none (255) the byte wraps to 0, Arma1. Past
+                // Arma7 (6) it wraps to none and deactivates.
+                var t = (byte)((int)TipoArma + 1);
 
                 if (t > 6)
                 {
@@ -931,16 +932,12 @@ public static class InputPTW
         return UInput.GetButtonUp(NombreBoton);
     }
 
-    /// <summary>
-    /// GetButtonDown returns held state and GetButton returns press state; callers receive the
-    /// opposite of what the names suggest.
-    /// </summary>
     public static bool GetButtonDown(string NombreBoton)
     {
         if (EsInputFieldCurrentSelectedObject)
             return false;
 
-        return UInput.GetButton(NombreBoton);
+        return UInput.GetButtonDown(NombreBoton);
     }
 
     public static bool GetButton(string NombreBoton)
@@ -948,7 +945,7 @@ public static class InputPTW
         if (EsInputFieldCurrentSelectedObject)
             return false;
 
-        return UInput.GetButtonDown(NombreBoton);
+        return UInput.GetButton(NombreBoton);
     }
     public static float GetAxis(string button)
     {
@@ -1005,8 +1002,7 @@ public static class InputPTW
     public enum TipoArmaPTW
     {
         /// <summary>
-        /// none is 255 so the B-button cycle (value + 1 &gt; 6) always treats it as past the last
-        /// slot.
+        /// none is 255 so the B-button cycle, counting in a byte, goes from none to Arma1.
         /// </summary>
         none=255,
         Arma1 = 0,

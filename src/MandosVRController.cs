@@ -133,6 +133,11 @@ public class MandosVRController : MonoBehaviour
         VRHurricanePTW.VRActivaChange += Activa => VRActiva = Activa;
     }
 
+    private void OnDestroy()
+    {
+        InputPTW.AfterValuesUpdate -= InputPTW_AfterValuesUpdate;
+    }
+
     private void InputPTW_AfterValuesUpdate(bool ModoJuego)
     {
         if (!VRActiva) return;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model and player loop: objects, components, the life cycle
-// (Awake, Start, FixedUpdate, Update, OnApplicationQuit), coroutines and time. EngineHost is the
+// (Awake, Start, FixedUpdate, Update, OnApplicationQuit, OnDestroy), coroutines and time. EngineHost is the
 // host-side part that runs frames in place of the engine.
 using System;
 using System.Collections;
@@ -170,9 +170,11 @@ namespace UnityEngine
         internal static readonly List<Coroutine> Corrutinas = new();
         static readonly Dictionary<(Type, string), MethodInfo> metodos = new();
 
-        /// <summary>Forgets every object and coroutine and sets the clock back to zero.</summary>
+        /// <summary>Unloads the scene: OnDestroy on what woke, then forgets every object and coroutine
+        /// and sets the clock back to zero.</summary>
         public static void Reset()
         {
+            foreach (var c in Componentes.ToArray()) if (c.despierto) Llamar(c, "OnDestroy");
             Componentes.Clear();
             Corrutinas.Clear();
             Time.frameCount = 0;

@@ -68,10 +68,10 @@ public class RigTests
         Input.SetButton("Jump", true);
         Input.SetButton("Fire", true);
         F();
-        Assert.True(InputPTW.Up && InputPTW.Jump_Down && InputPTW.Jump && InputPTW.Fire1);
+        Assert.True(InputPTW.Up && InputPTW.Jump_Down && InputPTW.Jump && InputPTW.Fire1 && InputPTW.GetButtonDown("Jump"));
         F();
-        Assert.False(InputPTW.Jump_Down);
-        Assert.True(InputPTW.Jump);
+        Assert.False(InputPTW.Jump_Down || InputPTW.GetButtonDown("Jump"));
+        Assert.True(InputPTW.Jump && InputPTW.GetButton("Jump"));
         e.Inicio.ModoJuego = false;
         F();
         Assert.False(InputPTW.Fire1 || InputPTW.Fire2);
@@ -85,9 +85,14 @@ public class RigTests
         Input.SetKey(KeyCode.JoystickButton0, true);
         Input.SetKey(KeyCode.JoystickButton5, true);
         Input.SetAxis("Xbox1_Fire1", 0.6f);
+        Input.SetAxis("Xbox1_V", 0.5f);
         F();
-        Assert.True(InputPTW.Jump && InputPTW.HandBreak && InputPTW.Fire1 && InputPTW.GiroDerecha);
+        Assert.True(InputPTW.Jump && InputPTW.HandBreak && InputPTW.Fire1_Down && InputPTW.Fire1 && InputPTW.GiroDerecha);
         Assert.False(InputPTW.Fire2 || InputPTW.GirozIzquierda);
+        F();
+        Assert.Equal(0.5f, InputPTW.Vertical);
+        Assert.False(InputPTW.Fire1_Down);
+        Assert.True(InputPTW.Fire1);
     }
 
     static void Soltar(string boton)
@@ -120,6 +125,11 @@ public class RigTests
         F();
         Assert.Equal(InputPTW.TipoArmaPTW.none, InputPTW.TipoArma);
         Assert.True(InputPTW.DesactivarArma);
+        Input.SetKey(KeyCode.JoystickButton1, false);
+        F();
+        Input.SetKey(KeyCode.JoystickButton1, true);
+        F();
+        Assert.Equal(InputPTW.TipoArmaPTW.Arma1, InputPTW.TipoArma);
     }
 
     [Fact]
@@ -163,6 +173,9 @@ public class RigTests
         F();
         Assert.True(InputPTW.GetKeyDown(KeyCode.O, "", true));
         Assert.False(InputPTW.GetKeyDown(KeyCode.O, ""));
+        EventSystem.current.SetSelectedGameObject(new GameObject("Boton"));
+        F();
+        Assert.True(InputPTW.Up);
 
         EventSystem.current.SetSelectedGameObject(null);
         F();
@@ -284,8 +297,12 @@ public class RigTests
     [Fact]
     public void Etiquetas_de_los_mandos()
     {
-        var e = Nueva();
+        var viejo = Nueva();
+        F(3);
+        EngineHost.Reset();
+        var e = EscenaPTW.Construir();
         F(2);
+        Assert.Equal(3, viejo.MandosVR.Frame0);
         HVRCameraRigPTW.ShowCanvasMando("Hola", Color.green, TipoManoMando.Izquierda, TipoCanvarMandoBoton.Grip);
         Assert.Equal("Hola", e.GripIzquierdo.Texto);
         Assert.Equal(Color.green, e.GripIzquierdo.ColorPanel);
