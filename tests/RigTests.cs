@@ -28,7 +28,6 @@ public class RigTests
     static EscenaPTW Nueva(bool Headset = true)
     {
         foreach (var (f, v) in Inicial) f.SetValue(null, v);
-        HVRCameraRigPTW.CanvasBotones.Clear();
         EngineHost.Reset();
         Input.Reset();
         HVRController.Reset();
