@@ -1,4 +1,4 @@
-#pragma warning disable CS1591, IDE1006, CS0168
+#pragma warning disable CS1591, IDE1006
 
 using System;
 using UnityEngine;
@@ -146,8 +146,6 @@ public class MandosVRController : MonoBehaviour
         // Guards against running twice in the same frame if the event fires more than once.
         if (Time.frameCount != Frame0)
         {
-            var VRPlayerInputs = HVRPlayerInputs as HVRPlayerInputs;
-
             HandleSnapRotation();
             Frame0 = Time.frameCount;
 
@@ -167,8 +165,8 @@ public class MandosVRController : MonoBehaviour
             {
                 // In virtual mouse mode the sticks drive mouse delta and wheel, and movement, jump
                 // and sprint are not updated, so they keep their last values.
-                InputPTW.MouseWheel = new Vector2(0f, VRPlayerInputs.TurnAxis.y);
-                InputPTW.MouseDelta = new Vector2(VRPlayerInputs.MovementAxis.x, VRPlayerInputs.MovementAxis.y);
+                InputPTW.MouseWheel = new Vector2(0f, HVRPlayerInputs.TurnAxis.y);
+                InputPTW.MouseDelta = new Vector2(HVRPlayerInputs.MovementAxis.x, HVRPlayerInputs.MovementAxis.y);
                 InputPTW.CamaraOffset = new Vector3(InputPTW.MouseDelta.x, InputPTW.MouseDelta.y, InputPTW.MouseWheel.y);
 
 
@@ -181,7 +179,7 @@ public class MandosVRController : MonoBehaviour
             {
                 // Pulling the right stick nearly all the way down (below -0.9) arms teleport and
                 // stops turning.
-                InputPTW.TeletransporteActivo = VRPlayerInputs.TurnAxis.y < -0.9f;
+                InputPTW.TeletransporteActivo = HVRPlayerInputs.TurnAxis.y < -0.9f;
                 if (InputPTW.TeletransporteActivo)
                 {
                     InputPTW.Mouse_X = 0f;
@@ -190,16 +188,16 @@ public class MandosVRController : MonoBehaviour
                 {
                     // Turn dead zone: values from -0.3 to 0.3 become 0, so 0.25 gives no turn and
                     // 0.4 passes through.
-                    InputPTW.Mouse_X = VRPlayerInputs.TurnAxis.x.Between(-0.3f, 0.3f) ? 0f : VRPlayerInputs.TurnAxis.x;
+                    InputPTW.Mouse_X = HVRPlayerInputs.TurnAxis.x.Between(-0.3f, 0.3f) ? 0f : HVRPlayerInputs.TurnAxis.x;
                 }
 
-                InputPTW.Vertical = VRPlayerInputs.MovementAxis.y;
+                InputPTW.Vertical = HVRPlayerInputs.MovementAxis.y;
                 // With lateral movement off, Horizontal keeps whatever InputPTW already held.
-                InputPTW.Horizontal = MandosMandosConfiguracion.DesplazamientoLateral ? VRPlayerInputs.MovementAxis.x : InputPTW.Horizontal;
+                InputPTW.Horizontal = MandosMandosConfiguracion.DesplazamientoLateral ? HVRPlayerInputs.MovementAxis.x : InputPTW.Horizontal;
 
 
-                InputPTW.JoyStick_Derecho = new Vector2(VRPlayerInputs.TurnAxis.x, VRPlayerInputs.TurnAxis.y);
-                InputPTW.JoyStick_Izquierdo = new Vector2(VRPlayerInputs.MovementAxis.x, VRPlayerInputs.MovementAxis.y);
+                InputPTW.JoyStick_Derecho = new Vector2(HVRPlayerInputs.TurnAxis.x, HVRPlayerInputs.TurnAxis.y);
+                InputPTW.JoyStick_Izquierdo = new Vector2(HVRPlayerInputs.MovementAxis.x, HVRPlayerInputs.MovementAxis.y);
                 // Exceptions from reading trigger and grip values are swallowed, leaving the
                 // previous values in place.
                 try
@@ -209,20 +207,20 @@ public class MandosVRController : MonoBehaviour
                     InputPTW.GripIzquierdo = HVRController.GetButtonState(HVRHandSide.Left, HVRButtons.Grip).Value;
                     InputPTW.GripDerecho = HVRController.GetButtonState(HVRHandSide.Right, HVRButtons.Grip).Value;
                 }
-                catch (Exception e) { }
+                catch (Exception) { }
 
 
                 InputPTW.throttleAxis = InputPTW.Horizontal;
                 InputPTW.brakeAxis = InputPTW.Vertical;
 
-                InputPTW.HandBreak = VRPlayerInputs.IsLeftTriggerHoldActive;
+                InputPTW.HandBreak = HVRPlayerInputs.IsLeftTriggerHoldActive;
 
 
                 MandosMandosConfiguracion.VRTeleporter.UpdateTeleporterActivo();
 
 
                 // Fly_Down is only ever set true here, never reset.
-                if (CanFly && VRPlayerInputs.IsRightForceGrabActivated)
+                if (CanFly && HVRPlayerInputs.IsRightForceGrabActivated)
                 {
                     InputPTW.Fly_Down = true;
                 }
