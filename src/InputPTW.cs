@@ -267,10 +267,8 @@ public static class InputPTW
             Mouse_Y = UInput.GetAxis("Mouse Y");
             if (TipoMandoControl == TipoMandoControlenum.XBoxOne)
             {
-                var X=UInput.GetAxis("Xbox1_MX")* SensibilidadMouseJoystick_MouseDelta;
-                var Y=-UInput.GetAxis("Xbox1_MY")* SensibilidadMouseJoystick_MouseDelta;
-                Mouse_X += X;
-                Mouse_Y += Y;
+                Mouse_X += UInput.GetAxis("Xbox1_MX") * SensibilidadMouseJoystick_MouseDelta;
+                Mouse_Y -= UInput.GetAxis("Xbox1_MY") * SensibilidadMouseJoystick_MouseDelta;
             }
             MouseDelta = new Vector2(Mouse_X, Mouse_Y);
 
@@ -316,11 +314,10 @@ public static class InputPTW
 
         if (TipoMandoControl == TipoMandoControlenum.XBoxOne)
         {
-            var reset = KeyCode.JoystickButton9;
             // D-pad axes map to x and z at 0.1 per full deflection and add on top of the mouse
             // offset. Joystick button 9 also requests a reset.
             CamaraOffset += new Vector3(UInput.GetAxis("Xbox1_CrucetaX") * 0.1f, 0, UInput.GetAxis("Xbox1_CrucetaY") * 0.1f);
-            CamaraOffsetReset = CamaraOffsetReset || Input.GetKeyDown(reset);
+            CamaraOffsetReset = CamaraOffsetReset || Input.GetKeyDown(KeyCode.JoystickButton9);
         }
     }
     #endregion
@@ -412,7 +409,7 @@ public static class InputPTW
         }
    
 
-        PulsadosBotonesAuxiliaresRaton = GetMouseButton(1) || GetMouseButtonDown(1) || GetMouseButton(2) || GetMouseButtonDown(2);
+        PulsadosBotonesAuxiliaresRaton = GetMouseButton(MouseButtonPTW.Derecho) || GetMouseButtonDown(MouseButtonPTW.Derecho) || GetMouseButton(MouseButtonPTW.Centro) || GetMouseButtonDown(MouseButtonPTW.Centro);
 
         Luces_Down = GetKeyDown(KeyCode.L);
 
@@ -789,10 +786,10 @@ public static class InputPTW
             if (B_Down)
             {
                 // B cycles through the slots. From none (255) the byte wraps to 0, Arma1. Past
-                // Arma7 (6) it wraps to none and deactivates.
+                // Arma7 it wraps to none and deactivates.
                 var t = (byte)((int)TipoArma + 1);
 
-                if (t > 6)
+                if (t > (byte)TipoArmaPTW.Arma7)
                 {
                     TipoArma = TipoArmaPTW.none;
                     DesactivarArma = true;
@@ -960,8 +957,8 @@ public static class InputPTW
     /// </summary>
     public static bool esTabBarraEnter()
     {
-        bool tema = Input.GetKey(KeyCode.Backspace) || Input.GetKey(KeyCode.Tab) || Input.GetKey(KeyCode.Return) || Input.GetKey(KeyCode.KeypadEnter);
-        return tema || (Input.GetKeyDown(KeyCode.Backspace) || Input.GetKeyDown(KeyCode.Tab) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter));
+        return Input.GetKey(KeyCode.Backspace) || Input.GetKey(KeyCode.Tab) || Input.GetKey(KeyCode.Return) || Input.GetKey(KeyCode.KeypadEnter) ||
+            Input.GetKeyDown(KeyCode.Backspace) || Input.GetKeyDown(KeyCode.Tab) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
     }
 
   
