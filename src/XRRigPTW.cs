@@ -117,8 +117,7 @@ public class XRRigPTW : MonoBehaviour
     /// </summary>
     public static void SetPositionRotationPlayer(Vector3 Position, Vector3 Rotation)
     {
-        Quaternion Rotacion = Quaternion.Euler(Rotation);
-        SetPositionRotationPlayer(Position, Rotacion);
+        SetPositionRotationPlayer(Position, Quaternion.Euler(Rotation));
     }
 
     public static void SetPositionRotationPlayer(Vector3 Position, Quaternion Rotation)
@@ -179,11 +178,11 @@ public class XRRigPTW : MonoBehaviour
                     break;
             }
             Instancia.UpdatePhysicsHands();
-            Instancia.OcularManosint();
+            Instancia.OcultarManosInt();
         }
     }
 
-    void OcularManosint() 
+    void OcultarManosInt()
     {
         StartCoroutine(Instancia.OcultarManosCorrutina());
     }

@@ -7,7 +7,7 @@ namespace UnrealTPS
     {
         public abstract float GetAxis(string axisName);
         public abstract float GetAxisRaw(string axisName);
-        public abstract bool GetButtonDown(string butoonName);
+        public abstract bool GetButtonDown(string buttonName);
         public abstract bool GetButton(string buttonName);
         public abstract bool GetButtonUp(string buttonName);
 

@@ -16,9 +16,9 @@ namespace UnrealTPS
             return InputManager.GetAxisRaw(axisName, PlayerID.One);
         }
 
-        public override bool GetButtonDown(string butoonName)
+        public override bool GetButtonDown(string buttonName)
         {
-            return InputManager.GetButtonDown(butoonName, PlayerID.One);
+            return InputManager.GetButtonDown(buttonName, PlayerID.One);
         }
 
         public override bool GetButton(string buttonName)

@@ -18,9 +18,9 @@ namespace UnrealTPS
             return inputController.GetAxisRaw(axisName);
         }
 
-        public static bool GetButtonDown(string butoonName)
+        public static bool GetButtonDown(string buttonName)
         {
-            return inputController.GetButtonDown(butoonName);
+            return inputController.GetButtonDown(buttonName);
         }
 
         public static bool GetButton(string buttonName)
