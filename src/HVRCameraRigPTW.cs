@@ -28,7 +28,7 @@ public class HVRCameraRigPTW : HVRCameraRig
         }
     }
     /// <summary>
-    /// Static, so it outlives scenes; labels add themselves here and nothing shown removes them.
+    /// Static, so it outlives scenes; labels add themselves here on Awake and leave on destroy.
     /// </summary>
     public static List<CanvasBotonMandoVRController> CanvasBotones = new();
     void Awake()

@@ -27,7 +27,7 @@ public class MandosVRController : MonoBehaviour
     public HVRPlayerInputs HVRPlayerInputs;
     public HVRPlayerControlsPTW HVRPlayerControlsPTW;
     public static MandosMandosConfiguracion MandosMandosConfiguracion;
-    HurricaneVR.Framework.Shared.HVRButtonState Boton;
+    HVRButtonState Boton;
 
     /// <summary>
     /// Behaviour of rotation used currently used.
